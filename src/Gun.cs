@@ -36,8 +36,7 @@ public class Gun : MonoBehaviour
         }
         if (_shotCount > 0)
         {
-            // Aims with Input.mousePosition rather than pos.
-            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(pos);
             RaycastHit[] hits = Physics.RaycastAll(ray);
             if (hits.Length > 0)
             {
