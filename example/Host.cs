@@ -36,7 +36,6 @@ public static class Host
 	public static void Command(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		bool inGame = GameObject.scene.Contains(_manager.gameObject);
 		try
 		{
 			switch (words[0])
@@ -67,14 +66,12 @@ public static class Host
 					Engine.PlayFrame(FRAME);
 					break;
 				case "swipe":
-					FingerGestures.SwipeDirection direction = Enum.Parse<FingerGestures.SwipeDirection>(words[1], true);
-					if (inGame)
-						_manager.OnFingerSwipe(0, Input.mousePosition, direction, 1);
+					FingerGestures.Swipe(Input.mousePosition, Enum.Parse<FingerGestures.SwipeDirection>(words[1], true));
 					break;
 				case "press":
 					if (typeof(MainManager).GetMethod(words[1]) == null)
 						throw new FormatException();
-					if (inGame)
+					if (GameObject.scene.Contains(_manager.gameObject))
 						_manager.SendMessage(words[1]);
 					break;
 				case "name":

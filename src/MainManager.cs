@@ -149,6 +149,7 @@ public class MainManager : MonoBehaviour {
 	public void OnEnable()
 	{
 		// Listen to relevant events
+		FingerGestures.OnFingerSwipe += OnFingerSwipe;
 #if UNITY_ANDROID && !UNITY_EDITOR
 		EtceteraAndroidManager.promptCancelledEvent += OnHighscoreCancelled;
 		EtceteraAndroidManager.promptFinishedWithTextEvent += OnHighscorePrompt;
@@ -163,6 +164,7 @@ public class MainManager : MonoBehaviour {
 
 	public void OnDisable()
 	{
+		FingerGestures.OnFingerSwipe -= OnFingerSwipe;
 #if UNITY_ANDROID && !UNITY_EDITOR
 		EtceteraAndroidManager.promptCancelledEvent -= OnHighscoreCancelled;
 		EtceteraAndroidManager.promptFinishedWithTextEvent -= OnHighscorePrompt;

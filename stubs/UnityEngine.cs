@@ -112,11 +112,9 @@ namespace UnityEngine
 		{
 			Time.deltaTime = seconds * Time.timeScale;
 			_time += Time.deltaTime;
+			// As on a phone, the first touch moves the mouse.
 			if (Input.touchCount > 0)
-			{
-				Vector2 touch = Input.touches[Input.touchCount - 1].position;
-				Input.mousePosition = new Vector3(touch.x, touch.y, 0);
-			}
+				Input.mousePosition = new Vector3(Input.touches[0].position.x, Input.touches[0].position.y, 0);
 			MonoBehaviour[] waking = Behaviours().Where(b => !b._woken).ToArray();
 			foreach (MonoBehaviour behaviour in waking)
 			{
@@ -187,7 +185,6 @@ namespace UnityEngine
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 zero { get { return new Vector3(); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public override string ToString() { return $"({x:0.##}, {y:0.##}, {z:0.##})"; }
 	}
 
 	public struct Rect
@@ -323,15 +320,14 @@ namespace UnityEngine
 	public class AudioSource : Component
 	{
 		public float volume = 1;
-		public bool isPlaying;
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
 		{
 			Console.WriteLine("[sound] " + clip.name + " " + volume);
 		}
 
-		public void Play() { isPlaying = true; Console.WriteLine("[music] " + gameObject.name + " plays"); }
-		public void Stop() { isPlaying = false; Console.WriteLine("[music] " + gameObject.name + " stops"); }
+		public void Play() { Console.WriteLine("[music] " + gameObject.name + " plays"); }
+		public void Stop() { Console.WriteLine("[music] " + gameObject.name + " stops"); }
 	}
 
 	public class ParticleSystem : Component

@@ -56,7 +56,10 @@ public class GameTests
 		Assert.Matches("\\[particles\\] balloonRedDeadParticles\\(Clone\\) 30\n\\[sound\\] soundHitBalloon 1\n\\[sound\\] soundShot 1\nclock [0-9.]+ \\| points 10", shot);
 		Assert.Equal("10", Find("positivePointsObject(Clone)").GetComponent<SpriteText>().Text);
 		Assert.False(Find("balloonRed").active);
-		string touches = Play("touch 0 " + Host.OnScreen(Find("bees")), "touch 3 " + Host.OnScreen(Find("bird")));
+		string touches = Play("touch 0 " + Host.OnScreen(Find("bees")));
+		// A second finger lifts on the bird while the first touches empty sky.
+		Input.touches = new[] { new Touch { fingerId = 0, position = new Vector2(100, 450) }, new Touch { fingerId = 3, phase = TouchPhase.Ended, position = Camera.main.WorldToScreenPoint(Find("bird").transform.position) } };
+		touches += Play("wait 0.03");
 		Assert.Equal("-20", Find("negativePointsObject(Clone)").GetComponent<SpriteText>().Text);
 		Assert.Contains("[sound] soundHitChicken 0.3", touches);
 		Assert.Contains("points 40", touches);
@@ -273,10 +276,8 @@ public class GameTests
 		Play("wait 0.6");
 		Assert.Equal(1, source.volume);
 		_manager._levelMusic.FadeOut();
-		Play("wait 0.5");
-		Assert.True(source.isPlaying);
+		Assert.DoesNotContain("stops", Play("wait 0.5"));
 		Assert.InRange(source.volume, 0.45f, 0.55f);
-		Play("wait 0.6");
-		Assert.False(source.isPlaying);
+		Assert.Contains("[music] levelMusic stops", Play("wait 0.6"));
 	}
 }
