@@ -27,10 +27,10 @@ public class Gun : MonoBehaviour
         {
             return;
         }
-        Ray rayd = _guiCamera.ScreenPointToRay(pos);
+        Ray guiRay = _guiCamera.ScreenPointToRay(pos);
         // Any collider under the tap on the GUI camera counts as a button press, and no shot is
         // fired.
-        if (Physics.Raycast(rayd))
+        if (Physics.Raycast(guiRay))
         {
             return;
         }
@@ -42,14 +42,9 @@ public class Gun : MonoBehaviour
             {
                 int closestHit = -1;
                 float closestDist = 0;
-                string sout = string.Empty;
 
                 for (int i = 0; i < hits.Length; i++)
                 {
-                    sout += hits[i].collider.gameObject.name;
-                    sout += "(" + hits[i].collider.transform.position.z + ") ";
-
-
                     // Hits on the object named "TestLevel" are never chosen, so the level geometry
                     // cannot block a target.
                     if (hits[i].collider.gameObject.name != "TestLevel")
