@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 
 
 using UnityEngine;
@@ -506,19 +505,10 @@ public class MainManager : MonoBehaviour {
 			}
 			else if( _startedScrolling)
 			{
-				Vector3 camPos = _camStartPosition;
-				Vector2 v = new Vector2();
+				Vector3 camPos = Camera.main.transform.position;
+				camPos.x = Mathf.Clamp(-dragDistance.x * _dragFactor + _camStartPosition.x, _cameraMinX, _cameraMaxX);
 				
-				v.x = -dragDistance.x * _dragFactor + _camStartPosition.x;
-				v.x = Mathf.Clamp(v.x, _cameraMinX, _cameraMaxX);
-				
-
-				camPos.x = v.x;
-				
-				Vector3 posAlt = Camera.main.transform.position;
-				posAlt.x = camPos.x;
-				
-				Camera.main.transform.position = posAlt;
+				Camera.main.transform.position = camPos;
 			}
 		
 		}	
@@ -527,7 +517,7 @@ public class MainManager : MonoBehaviour {
 		{
 			if(!_startedScrolling)
 			{
-				OnFingerTap( 0, new Vector2( _touchesPos[0].x , _touchesPos[0].y), 0);
+				OnFingerTap( 0, _touchesPos[0], 0);
 			}
 			
 			_startedScrolling = false;
@@ -660,10 +650,6 @@ public class MainManager : MonoBehaviour {
 	
 	void PostScoreDlg()
 	{
-		Dictionary<string,string> parameters = new Dictionary<string, string>();
-		
-		parameters.Add("publish_stream", "Score got, publish!" ); 
-		
 	    string msg = "Yeah, you will never beat my score of " + _points + " in Chicken Blast! Don't even try!";
 		
 		FacebookAndroid.showPostMessageDialogWithOptions("https://www.facebook.com/GardaDex", "Chicken Blast", "http://media.example/unitytest/chickenblastFacebook.jpg", msg);
