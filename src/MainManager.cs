@@ -302,19 +302,17 @@ public class MainManager : MonoBehaviour {
 	
 	public void OnStartPause()
 	{
-		{
-			_guiCamPrePausePosition = _guiCamera.transform.position;
-			
-			_paused = true;
-			_pauseMenu.SetActiveRecursively(true);
-			Time.timeScale = 0.001f;
-			
-			Vector3 pauseCamPos = _guiCamera.transform.position;
-			pauseCamPos.x = _pauseMenuCenter.transform.position.x;
-			pauseCamPos.y = _pauseMenuCenter.transform.position.y;
-			
-			_guiCamera.transform.position = pauseCamPos;
-		}
+		_guiCamPrePausePosition = _guiCamera.transform.position;
+		
+		_paused = true;
+		_pauseMenu.SetActiveRecursively(true);
+		Time.timeScale = 0.001f;
+		
+		Vector3 pauseCamPos = _guiCamera.transform.position;
+		pauseCamPos.x = _pauseMenuCenter.transform.position.x;
+		pauseCamPos.y = _pauseMenuCenter.transform.position.y;
+		
+		_guiCamera.transform.position = pauseCamPos;
 	}
 	
 	public void OnPauseOk()
