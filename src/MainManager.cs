@@ -939,19 +939,19 @@ public class MainManager : MonoBehaviour {
 		
 		float screenDensity = AdMobAndroid.getScreenDensity();
 				
-		float highscoreSize = Screen.width / 480.0f;
+		float guiScale = Screen.width / 480.0f;
 		
-		Rect buttonRect = new Rect(0,0, BUTTON_SCALE * highscoreSize, BUTTON_SCALE * highscoreSize);
+		Rect buttonRect = new Rect(0,0, BUTTON_SCALE * guiScale, BUTTON_SCALE * guiScale);
 		
 		if(isTablet())
 		{
-			buttonRect.x= Screen.width - 300 * screenDensity - BUTTON_SCALE * highscoreSize;
-			buttonRect.y = 5 * highscoreSize;
+			buttonRect.x= Screen.width - 300 * screenDensity - BUTTON_SCALE * guiScale;
+			buttonRect.y = 5 * guiScale;
 		}
 		else
 		{
-			buttonRect.x = Screen.width - 320 * screenDensity - BUTTON_SCALE * highscoreSize;
-			buttonRect.y = 5 * highscoreSize;
+			buttonRect.x = Screen.width - 320 * screenDensity - BUTTON_SCALE * guiScale;
+			buttonRect.y = 5 * guiScale;
 		}
 		
 		if(GUI.Button( buttonRect, _crossTexture, buttonStyle ))
