@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in is static: the tests of this one class run one at a time. Each job of
-// shared/JOBS.md is played as the host (example/) plays it, then come the rules the jobs rest on.
+// The engine stand-in is static: the tests of this one class run one at a time. Each thing a player
+// does is played first as the host (example/) plays it, then come the rules that play rests on.
 public class GameTests
 {
 	MainManager _manager;
